@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Component whose trigger handler does nothing when another collider enters it.
+/// </summary>
+public class DestroyOut : MonoBehaviour
+{	
+	///////////////////////////////////////////////////////////////////////////
+	// Unity events
+	///////////////////////////////////////////////////////////////////////////
+
+	void OnTriggerEnter(Collider col)
+	{
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Bullet whose lifetime clock stays stopped until Shot() is called.
+/// </summary>
+public class MagicBall : Bullet
+{
+	bool isShot;
+
+	///////////////////////////////////////////////////////////////////////////
+	// Unity events
+	///////////////////////////////////////////////////////////////////////////
+
+	protected override void Update ()
+	{
+		// Until Shot() is called, base.Update never runs, so the ball is never destroyed by age.
+		if(isShot)
+			base.Update();
+	}
+
+	///////////////////////////////////////////////////////////////////////////
+	// Public methods
+	///////////////////////////////////////////////////////////////////////////
+
+	public void Shot()
+	{
+		isShot = true;
+	}
+}
