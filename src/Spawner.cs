@@ -34,8 +34,8 @@ public class Spawner : MonoBehaviour
 			timer = 0;
 			// Each timed group holds spawnCount bots, and the count grows by one only while it is
 			// at most 2, so groups stop growing at 3.
-			if(spawnCount <=2){
 			Spawn();
+			if(spawnCount <=2){
 				spawnCount++;
 			}
 		}
