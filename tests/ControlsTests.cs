@@ -44,10 +44,10 @@ public class ControlsTests : SceneTest
 		Assert.Equal(90, fpc.transform.eulerAngles.y, 2);
 		Assert.Equal(-4, Signed(view.localEulerAngles.x), 2);
 
-		// Full forward on the joystick, with a tenth of gravity pulling down.
+		// Past full forward on the joystick, which holds at 1, with a tenth of gravity pulling down.
 		Frames(1, 0.1f, Touch(50, 400, TouchPhase.Began));
-		Frames(1, 0.1f, Touch(50, 300, TouchPhase.Moved));
-		Near(new Vector3(2, -1.962f, 0), Move(Touch(50, 300, TouchPhase.Stationary)));
+		Frames(1, 0.1f, Touch(50, 250, TouchPhase.Moved));
+		Near(new Vector3(2, -1.962f, 0), Move(Touch(50, 250, TouchPhase.Stationary)));
 
 		body.isGrounded = true;
 		fpc.jumpSpeed = 30;
