@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Layout settings in pixels. No ad service is part of this project, so no banner shows.
 /// </summary>

@@ -6,7 +6,7 @@ using System.Linq;
 namespace UnityEngine
 {
 	/// <summary>
-	/// Collision shape; a trigger gets no more contacts.
+	/// Collision shape; a trigger stops contacts, and the host sends it none.
 	/// </summary>
 	public class Collider : Component
 	{
