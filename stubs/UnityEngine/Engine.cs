@@ -27,9 +27,7 @@ namespace UnityEngine
 				behaviour.Call("FixedUpdate");
 			foreach(MonoBehaviour behaviour in live)
 				behaviour.Call("Update");
-			Object.DestroyDoomed();
-			Input.touches = new Touch[0];
-			Input.keys.Clear();
+			EndFrame();
 		}
 
 		public static void GUIPass()
@@ -42,13 +40,18 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			GameObject.all.Clear();
-			Object.DestroyDoomed();
-			Input.touches = new Touch[0];
-			Input.keys.Clear();
+			EndFrame();
 			GUI.labels.Clear();
 			Screen.width = 800;
 			Screen.height = 480;
 			Application.loadedLevel = 0;
+		}
+
+		static void EndFrame()
+		{
+			Object.DestroyDoomed();
+			Input.touches = new Touch[0];
+			Input.keys.Clear();
 		}
 
 		static List<MonoBehaviour> Behaviours()
