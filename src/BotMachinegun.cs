@@ -56,9 +56,9 @@ public class BotMachinegun : MonoBehaviour
 			// fireDelay.
 			timer = 0;
 
-			// Float range includes both ends: spread 2 gives -2..3 degrees.
-			float deltaY = Random.Range(-fireSpread, fireSpread + 1);
-			float deltaX = Random.Range(-fireSpread, fireSpread + 1);
+			// Float range includes both ends: spread 2 gives -2..2 degrees.
+			float deltaY = Random.Range(-fireSpread, fireSpread);
+			float deltaX = Random.Range(-fireSpread, fireSpread);
 			
 			Vector3 pos;
 			if(shotPoint)

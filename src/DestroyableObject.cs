@@ -30,8 +30,12 @@ public class DestroyableObject : PhysicalGameObject
 
 	public virtual void TakeDamage(int damage)
 	{
-		// Damage is not capped, so health can go below zero and TakeDamage keeps calling Kill on
-		// later hits.
+		// A dead object takes no more hits, so Kill and its death sound run once.
+		if(isDeath)
+		{
+			return;
+		}
+		// Damage is not capped, so a killing hit can take health below zero.
 		currentHealth -= damage;
 		if(currentHealth <= 0)
 		{

@@ -22,12 +22,12 @@ public class DiffAngle : MonoBehaviour
 	void Update()
 	{
 		curAngleBrowes = transform.eulerAngles.y;
-		// Raw 0..360 values are compared, so crossing 0/360 looks like a jump of nearly 360.
-		modDiff = Mathf.Abs (curAngleBrowes - AngleBrowes);
+		// The shortest turn from the start is compared, so crossing 0/360 counts as a small turn.
+		modDiff = Mathf.Abs (Mathf.DeltaAngle(AngleBrowes, curAngleBrowes));
 
 		if (modDiff >= Angle)
 		{
-			if(curAngleBrowes < AngleBrowes)
+			if(Mathf.DeltaAngle(AngleBrowes, curAngleBrowes) < 0)
 			{
 				// Clamps to the edge on the side the heading moved to.
 				curAngleBrowes = AngleBrowes - Angle;

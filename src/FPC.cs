@@ -14,6 +14,7 @@ public class FPC : MonoBehaviour
 	private Transform tform;
 	private float jumpForce;
 	private bool jumpUp = false;
+	private bool spacePressed = false;
 
 	private Vector3 movement = new Vector3 (0, 0, 0);
 	private bool canJump = false;
@@ -44,6 +45,12 @@ public class FPC : MonoBehaviour
 
 	protected virtual void Update ()
 	{
+		// A key press lasts one rendered frame, which may have no physics step, so it is kept
+		// for the next FixedUpdate.
+		if(Input.GetKeyDown(KeyCode.Space))
+		{
+			spacePressed = true;
+		}
 		if(UserInterface.Instance.Mode == InterfaceMode.Game)
 		{
 			// Yaw turns the whole body, so joystick movement follows the view direction.
@@ -57,12 +64,12 @@ public class FPC : MonoBehaviour
 		// Joystick x/y map to local right/forward, then into world space.
 		movement = tform.TransformDirection( new Vector3(joy.joyPosition.x, 0, joy.joyPosition.y) );
 		
-		// A tenth of gravity is added before scaling, so it is multiplied by movementSpeed along
-		// with the input.
-		movement += Physics.gravity / 10;
+		// Only the input is scaled by movementSpeed; a tenth of gravity is added after it, so the
+		// jump force can outweigh it.
 		movement *= movementSpeed;
+		movement += Physics.gravity / 10;
 		
-		if(Input.GetKeyDown(KeyCode.Space) || jumpButton.buttonState == SmartButton.ButtonState.Stay)
+		if(spacePressed || jumpButton.buttonState == SmartButton.ButtonState.Stay)
 		{
 		    // Jumps only start from the ground; holding the button in the air does nothing.
 		    if(character.isGrounded)
@@ -71,6 +78,7 @@ public class FPC : MonoBehaviour
 				jumpForce = jumpSpeed;
 			}
 		}
+		spacePressed = false;
 
 		CalcJump();
 
@@ -84,7 +92,7 @@ public class FPC : MonoBehaviour
 	{
 		if(jumpUp)
 		{
-			// Jump force drops by 1 per physics step: jumpSpeed 8 lifts for about 9 steps.
+			// Jump force drops by 1 per physics step: jumpSpeed 8 lasts about 9 steps.
 			jumpForce -= 1;
 			if(jumpForce < 0)
 			{

@@ -64,9 +64,9 @@ public class Machinegun : MonoBehaviour
 			// Resetting to zero drops any overshoot of the delay.
 			timer = 0;
 			
-			// Float range includes both ends: spread 1 gives -1..2 degrees.
-			float deltaY = Random.Range(-fireSpread, fireSpread + 1);
-			float deltaX = Random.Range(-fireSpread, fireSpread + 1);
+			// Float range includes both ends: spread 1 gives -1..1 degrees.
+			float deltaY = Random.Range(-fireSpread, fireSpread);
+			float deltaX = Random.Range(-fireSpread, fireSpread);
 			
 			Vector3 pos;
 			if(shotPoint)

@@ -126,8 +126,8 @@ public class Pistol : MonoBehaviour
 			readyToFire = false;
 			timer = 0;
 			
-			float deltaY = Random.Range(-fireSpread, fireSpread + 1);
-			float deltaX = Random.Range(-fireSpread, fireSpread + 1);
+			float deltaY = Random.Range(-fireSpread, fireSpread);
+			float deltaX = Random.Range(-fireSpread, fireSpread);
 			// Hides the resting arrow while the release animation plays.
 			statStrela.SetActive(false);
 			Bow.animation.wrapMode = WrapMode.Clamp;

@@ -15,7 +15,7 @@ public class PlayerDestroyableObject : DestroyableObject
 
 	public override void Kill()
 	{
-		// Does not call base.Kill, so isDeath is never set for the player.
+		// Does not call base.Kill; it plays the death sound and sets isDeath itself.
 		if(deathClips.Length > 0)
 		{
 			AudioClip clip = deathClips[Random.Range(0, deathClips.Length)];
@@ -25,6 +25,7 @@ public class PlayerDestroyableObject : DestroyableObject
 		// Losing is signalled through the interface mode.
 		UserInterface.Instance.Mode = InterfaceMode.Loose;
 		SoundPlayer.PlaySound("loose");
+		isDeath = true;
 	}
 	
 	///////////////////////////////////////////////////////////////////////////

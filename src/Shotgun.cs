@@ -62,10 +62,10 @@ public class Shotgun : MonoBehaviour
 			// A bulletsPerShot of zero or less fires nothing but still starts the cooldown.
 			for(int i = 0; i < bulletsPerShot; i ++)
 			{
-				float deltaY = Random.Range(-fireSpread, fireSpread + 1);
-				// Horizontal spread is twice the vertical: spread 2 gives yaw -4..5 and pitch
-				// -2..3.
-				float deltaX = Random.Range(-fireSpread * 2, fireSpread * 2 + 1);
+				float deltaY = Random.Range(-fireSpread, fireSpread);
+				// Horizontal spread is twice the vertical: spread 2 gives yaw -4..4 and pitch
+				// -2..2.
+				float deltaX = Random.Range(-fireSpread * 2, fireSpread * 2);
 
 				Vector3 pos;
 				if(shotPoint)

@@ -55,8 +55,8 @@ public class Spawner : MonoBehaviour
 		for(int i = 0; i < spawnCount; i ++)
 		{
 			// Float Random.Range includes both ends, so offsets run from -spawnSpread to
-			// spawnSpread + 1: spread 5 gives -5..6.
-			Vector3 spawnPosition = new Vector3(tform.position.x + Random.Range(-spawnSpread, spawnSpread + 1), tform.position.y, tform.position.z + Random.Range(-spawnSpread, spawnSpread + 1));
+			// spawnSpread: spread 5 gives -5..5.
+			Vector3 spawnPosition = new Vector3(tform.position.x + Random.Range(-spawnSpread, spawnSpread), tform.position.y, tform.position.z + Random.Range(-spawnSpread, spawnSpread));
 			Bot bot = ((GameObject)Instantiate(botPrefab, spawnPosition, botPrefab.transform.rotation)).GetComponent<Bot>();
 			// Must be set before the bot's Start, which reads target.
 			bot.target = botTarget;

@@ -170,6 +170,11 @@ public class SplineMove : MonoBehaviour
                 spheres[i] = Instantiate(spherePrefab, new Vector3(-9999, -9999, -9999), Quaternion.identity) as GameObject;
             }
         }
+        // Laid on the curve at once, as Update moves them only when the target moves.
+        for (int si = 0; si < spheres.Length; ++si)
+        {
+            spheres[si].transform.position = curve.GetPoint((float)si * 0.1f / (spheres.Length / 10f));
+        }
         isPreviewEnabled = true;
     }
 

@@ -47,11 +47,12 @@ public class ControlsTests : SceneTest
 		// Past full forward on the joystick, which holds at 1, with a tenth of gravity pulling down.
 		Frames(1, 0.1f, Touch(50, 400, TouchPhase.Began));
 		Frames(1, 0.1f, Touch(50, 250, TouchPhase.Moved));
-		Near(new Vector3(2, -1.962f, 0), Move(Touch(50, 250, TouchPhase.Stationary)));
+		Near(new Vector3(2, -0.0981f, 0), Move(Touch(50, 250, TouchPhase.Stationary)));
 
+		// Space, read on a rendered frame, jumps at the next physics step.
 		body.isGrounded = true;
-		fpc.jumpSpeed = 30;
 		Input.PressKey(KeyCode.Space);
+		Frames(1, 0.1f);
 		Assert.True(Move().y > 0);
 	}
 
@@ -71,9 +72,9 @@ public class ControlsTests : SceneTest
 	public void Jump_OnlyFromTheGround_ByKeyOrButton_AndNoTurningOutsideGame ()
 	{
 		UserInterface ui = Player(false);
-		fpc.jumpSpeed = 30;
 		Input.PressKey(KeyCode.Space);
-		Assert.Equal(-1.962f, Move().y, 3);
+		Frames(1, 0.1f);
+		Assert.Equal(-0.0981f, Move().y, 3);
 
 		// The jump button is held on the frame after it is touched.
 		body.isGrounded = true;

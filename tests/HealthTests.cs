@@ -21,8 +21,8 @@ public class HealthTests : SceneTest
 		target.TakeDamage(15);
 		Assert.True(target.isDeath);
 		target.TakeDamage(1);
-		Assert.Equal(-1, target.currentHealth);
-		Assert.Equal(new[] { "ouch", "argh", "argh" }, Played(target));
+		Assert.Equal(0, target.currentHealth);
+		Assert.Equal(new[] { "ouch", "argh" }, Played(target));
 	}
 
 	[Fact]
@@ -112,7 +112,7 @@ public class HealthTests : SceneTest
 		Bot[] bots = Tagged("Bot").Select(bot => bot.GetComponent<Bot>()).ToArray();
 		Assert.Equal(2, bots.Length);
 		Assert.All(bots, bot => Assert.Same(player.transform, bot.target));
-		Assert.All(bots, bot => Assert.InRange(bot.transform.position.x, 8.999f, 12.001f));
+		Assert.All(bots, bot => Assert.InRange(bot.transform.position.x, 8.999f, 11.001f));
 
 		int[] totals = new int[4];
 		for(int group = 0; group < 4; group ++)

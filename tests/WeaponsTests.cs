@@ -67,9 +67,9 @@ public class WeaponsTests : SceneTest
 
 		float[] pitches = Tagged("Bullet").Select(bullet => Signed(bullet.transform.eulerAngles.x)).ToArray();
 		float[] yaws = Tagged("Bullet").Select(bullet => Signed(bullet.transform.eulerAngles.y)).ToArray();
-		Assert.All(pitches, pitch => Assert.InRange(pitch, -2.001f, 3.001f));
-		Assert.All(yaws, yaw => Assert.InRange(yaw, -4.001f, 5.001f));
-		Assert.Contains(yaws, yaw => yaw < -2 || yaw > 3);
+		Assert.All(pitches, pitch => Assert.InRange(pitch, -2.001f, 2.001f));
+		Assert.All(yaws, yaw => Assert.InRange(yaw, -4.001f, 4.001f));
+		Assert.Contains(yaws, yaw => yaw < -2 || yaw > 2);
 
 		Frames(6, 0.1f);
 		Frames(1, 0.1f, Press(TouchPhase.Began));

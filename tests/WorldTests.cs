@@ -61,6 +61,10 @@ public class WorldTests : SceneTest
 
 		arc.HidePreview();
 		Assert.All(spheres, shown => Near(new Vector3(-9999, -9999, -9999), shown.transform.position));
+		// Shown again while the target stays still.
+		arc.ShowPreview();
+		Frames(1, 0.1f);
+		Near(arc.curve.GetPoint(0.4f), spheres[2].transform.position);
 
 		Application.loadedLevel = 5;
 		SplineMove later = Add<SplineMove>("Arc");
@@ -112,6 +116,14 @@ public class WorldTests : SceneTest
 		head.transform.eulerAngles = new Vector3(0, 120, 0);
 		Frames(1, 0.1f);
 		Assert.Equal(120, head.transform.eulerAngles.y, 2);
+
+		// Turning a little past 0 from a heading of 10 stays free.
+		head = Add<DiffAngle>("Head");
+		head.transform.eulerAngles = new Vector3(0, 10, 0);
+		Frames(1, 0.1f);
+		head.transform.eulerAngles = new Vector3(0, 355, 0);
+		Frames(1, 0.1f);
+		Assert.Equal(355, head.transform.eulerAngles.y, 2);
 	}
 
 	[Fact]

@@ -153,6 +153,8 @@ namespace UnityEngine
 
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Clamp(float value, float min, float max) { return Math.Clamp(value, min, max); }
+		// The shortest turn from current to target, in -180..180.
+		public static float DeltaAngle(float current, float target) { return ((target - current) % 360 + 540) % 360 - 180; }
 		// Zero counts as positive, as the engine's does.
 		public static float Sign(float f) { return f >= 0 ? 1 : -1; }
 	}
