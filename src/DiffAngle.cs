@@ -6,8 +6,8 @@ using UnityEngine;
 public class DiffAngle : MonoBehaviour
 {
 	public int Angle = 60;
-	float AngleBrowes;
-	float curAngleBrowes;
+	float startAngle;
+	float currentAngle;
 	float modDiff;
 
 	///////////////////////////////////////////////////////////////////////////
@@ -16,27 +16,27 @@ public class DiffAngle : MonoBehaviour
 
 	void Start()
 	{
-		AngleBrowes = transform.eulerAngles.y;
+		startAngle = transform.eulerAngles.y;
 	}
 
 	void Update()
 	{
-		curAngleBrowes = transform.eulerAngles.y;
+		currentAngle = transform.eulerAngles.y;
 		// The shortest turn from the start is compared, so crossing 0/360 counts as a small turn.
-		modDiff = Mathf.Abs (Mathf.DeltaAngle(AngleBrowes, curAngleBrowes));
+		modDiff = Mathf.Abs (Mathf.DeltaAngle(startAngle, currentAngle));
 
 		if (modDiff >= Angle)
 		{
-			if(Mathf.DeltaAngle(AngleBrowes, curAngleBrowes) < 0)
+			if(Mathf.DeltaAngle(startAngle, currentAngle) < 0)
 			{
 				// Clamps to the edge on the side the heading moved to.
-				curAngleBrowes = AngleBrowes - Angle;
+				currentAngle = startAngle - Angle;
 			}
 			else
 			{
-				curAngleBrowes = AngleBrowes + Angle;
+				currentAngle = startAngle + Angle;
 			}
-			transform.eulerAngles = new Vector3(transform.eulerAngles.x,curAngleBrowes,transform.eulerAngles.z);
+			transform.eulerAngles = new Vector3(transform.eulerAngles.x,currentAngle,transform.eulerAngles.z);
 		}
 	}
 }

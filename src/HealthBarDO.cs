@@ -33,7 +33,7 @@ public class HealthBarDO : DestroyableObject
 		base.Damage ();
 		if(healthBar)
 		{
-			UpdateHalthBar();
+			UpdateHealthBar();
 		}
 	}
 
@@ -41,7 +41,7 @@ public class HealthBarDO : DestroyableObject
 	// Private methods
 	///////////////////////////////////////////////////////////////////////////
 
-	void UpdateHalthBar()
+	void UpdateHealthBar()
 	{
 		// health must be non-zero.
 		float percentOfHealth = (float)(currentHealth) / (float)(health);
