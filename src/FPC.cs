@@ -16,7 +16,7 @@ public class FPC : MonoBehaviour
 	private bool jumpUp = false;
 	private bool spacePressed = false;
 
-	private Vector3 movement = new Vector3 (0, 0, 0);
+	private Vector3 movement = Vector3.zero;
 	private bool canJump = false;
 	private bool isJumping = false;
 

@@ -44,7 +44,7 @@ public class HealthBarDO : DestroyableObject
 	void UpdateHealthBar()
 	{
 		// health must be non-zero.
-		float percentOfHealth = (float)(currentHealth) / (float)(health);
+		float percentOfHealth = (float)currentHealth / health;
 
 		// Bars scale along z; e.g. 60% health gives green 0.6 and red 0.4.
 		HBGreen.localScale = new Vector3(HBGreen.localScale.x, HBGreen.localScale.y, percentOfHealth);

@@ -7,7 +7,7 @@ public class RotatorScript : MonoBehaviour
 {
 	public bool BoundsCenterMode;
 	public float Speed = 1f;
-	public Vector3 RotateVector = new Vector3 (0, 1, 0);
+	public Vector3 RotateVector = Vector3.up;
 	
 	///////////////////////////////////////////////////////////////////////////
 	// Unity events

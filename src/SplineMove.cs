@@ -121,7 +121,7 @@ public class SplineMove : MonoBehaviour
                 {
                     // Samples t = i / count, e.g. 40 spheres give steps of 0.025 over 0..0.975;
                     // the end point is never reached.
-                    spheres[si].transform.position = curve.GetPoint((float)si * 0.1f / (spheres.Length / 10f));
+                    spheres[si].transform.position = curve.GetPoint(si * 0.1f / (spheres.Length / 10f));
                 }
             }
 
@@ -173,7 +173,7 @@ public class SplineMove : MonoBehaviour
         // Laid on the curve at once, as Update moves them only when the target moves.
         for (int si = 0; si < spheres.Length; ++si)
         {
-            spheres[si].transform.position = curve.GetPoint((float)si * 0.1f / (spheres.Length / 10f));
+            spheres[si].transform.position = curve.GetPoint(si * 0.1f / (spheres.Length / 10f));
         }
         isPreviewEnabled = true;
     }
