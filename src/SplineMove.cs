@@ -190,10 +190,10 @@ public class SplineMove : MonoBehaviour
 }
 
 //Bezier Curve
+/// <summary>
+/// Quadratic Bezier with end points a and c and control point b.
+/// </summary>
 public class Bezier3 {
-    /// <summary>
-    /// Quadratic Bezier with end points a and c and control point b.
-    /// </summary>
     public Vector3 a;
     public Vector3 b;
     public Vector3 c;
