@@ -35,7 +35,7 @@ public class ControlsTests : SceneTest
 	}
 
 	[Fact]
-	public void Job1_DragTurnsAndPitches_JoystickWalksAlongFacing_SpaceJumps ()
+	public void DragTurnsAndPitches_JoystickWalksAlongFacing_SpaceJumps ()
 	{
 		Player(false);
 		// Dragging right and up turns right and looks up.
@@ -89,7 +89,7 @@ public class ControlsTests : SceneTest
 	}
 
 	[Fact]
-	public void Job2_ButtonGoesDownStayUpThenRests ()
+	public void Button_GoesDownStayUpThenRests ()
 	{
 		SmartButton button = Add<SmartButton>();
 		button.ControlRect = new Rect(100, 100, 50, 50);
@@ -135,7 +135,7 @@ public class ControlsTests : SceneTest
 	}
 
 	[Fact]
-	public void Job14_InterfaceShowsLeftUpTextInGame_AndAWinAndALoseScreen ()
+	public void InterfaceShowsLeftUpTextInGame_AndAWinAndALoseScreen ()
 	{
 		UserInterface ui = Add<UserInterface>();
 		Frames(1, 0.1f);
@@ -159,7 +159,7 @@ public class ControlsTests : SceneTest
 	}
 
 	[Fact]
-	public void Job15_SoundPlayerPlaysASoundByItsName ()
+	public void SoundPlayerPlaysASoundByItsName ()
 	{
 		SoundPlayer player = Add<SoundPlayer>();
 		player.sounds = Clips("win", "loose");

@@ -8,7 +8,7 @@ using Xunit;
 public class HealthTests : SceneTest
 {
 	[Fact]
-	public void Job8_DamageLowersHealth_ZeroAndBelowKill ()
+	public void DamageLowersHealth_ZeroAndBelowKill ()
 	{
 		DestroyableObject target = Add<DestroyableObject>();
 		target.health = 20;
@@ -26,7 +26,7 @@ public class HealthTests : SceneTest
 	}
 
 	[Fact]
-	public void Job9_BarFacesTheMainCamera_AndShowsTheHealthLeft ()
+	public void BarFacesTheMainCamera_AndShowsTheHealthLeft ()
 	{
 		GameObject view = new GameObject("Camera") { tag = "MainCamera" };
 		view.AddComponent<Camera>();
@@ -53,7 +53,7 @@ public class HealthTests : SceneTest
 	}
 
 	[Fact]
-	public void Job10_PlayerRegeneratesEveryRegenDelay_DeathLoses ()
+	public void PlayerRegeneratesEveryRegenDelay_DeathLoses ()
 	{
 		UserInterface ui = Add<UserInterface>("Interface");
 		SoundPlayer sounds = ui.gameObject.AddComponent<SoundPlayer>();
@@ -77,7 +77,7 @@ public class HealthTests : SceneTest
 	}
 
 	[Fact]
-	public void Job11_BotHurtsItsTargetEveryAttackDelayOnlyWithinRange ()
+	public void BotHurtsItsTargetEveryAttackDelayOnlyWithinRange ()
 	{
 		DestroyableObject player = Add<DestroyableObject>("Player");
 		player.health = 100;
@@ -96,7 +96,7 @@ public class HealthTests : SceneTest
 	}
 
 	[Fact]
-	public void Job12_SpawnerSendsAGroupAtOnce_ThenEverySpawnTime_GrowingUpTo3 ()
+	public void SpawnerSendsAGroupAtOnce_ThenEverySpawnTime_GrowingUpTo3 ()
 	{
 		DestroyableObject player = Add<DestroyableObject>("Player");
 		GameObject prefab = new GameObject("Bot") { tag = "Bot", isPrefab = true };

@@ -20,7 +20,7 @@ public class WeaponsTests : SceneTest
 	}
 
 	[Fact]
-	public void Job3_MachinegunFiresEveryFireDelayWhileHeld_FromTheFallbackMuzzle ()
+	public void MachinegunFiresEveryFireDelayWhileHeld_FromTheFallbackMuzzle ()
 	{
 		SmartButton button = FireButton();
 		Machinegun gun = Add<Machinegun>("Gun");
@@ -44,7 +44,7 @@ public class WeaponsTests : SceneTest
 	}
 
 	[Fact]
-	public void Job4_ShotgunFiresOneWiderSidewaysVolleyPerPress_UnderOneCooldown ()
+	public void ShotgunFiresOneWiderSidewaysVolleyPerPress_UnderOneCooldown ()
 	{
 		Random.seed = 1;
 		SmartButton button = FireButton();
@@ -100,7 +100,7 @@ public class WeaponsTests : SceneTest
 	}
 
 	[Fact]
-	public void Job5_BowZoomsAndDrawsOnPress_SwaysWhileHeld_ShootsOnRelease ()
+	public void BowZoomsAndDrawsOnPress_SwaysWhileHeld_ShootsOnRelease ()
 	{
 		Random.seed = 1;
 		GameObject bow, arrow;
@@ -142,7 +142,7 @@ public class WeaponsTests : SceneTest
 	}
 
 	[Fact]
-	public void Job6_BotGunFiresByItselfEveryFireDelay ()
+	public void BotGunFiresByItselfEveryFireDelay ()
 	{
 		BotMachinegun gun = Add<BotMachinegun>("Bot gun");
 		gun.bulletPrefab = BulletPrefab();
@@ -153,7 +153,7 @@ public class WeaponsTests : SceneTest
 	}
 
 	[Fact]
-	public void Job7_BulletHurtsTheRootOnceThenExpires_MagicBallAgesOnlyOnceShot ()
+	public void BulletHurtsTheRootOnceThenExpires_MagicBallAgesOnlyOnceShot ()
 	{
 		DestroyableObject target = Add<DestroyableObject>("Target");
 		target.health = 50;

@@ -8,7 +8,7 @@ using Xunit;
 public class WorldTests : SceneTest
 {
 	[Fact]
-	public void Job13_CollectionerCountsTaggedHits_ShowsThem_WinsWhenAllAreIn ()
+	public void CollectionerCountsTaggedHits_ShowsThem_WinsWhenAllAreIn ()
 	{
 		UserInterface ui = Add<UserInterface>("Interface");
 		GameObject explosion = new GameObject("Explosion") { tag = "Explosion", isPrefab = true };
@@ -37,7 +37,7 @@ public class WorldTests : SceneTest
 	}
 
 	[Fact]
-	public void Job16_ArcRunsFromStartToAMovingTarget_PreviewSpheresLaidAlongIt ()
+	public void ArcRunsFromStartToAMovingTarget_PreviewSpheresLaidAlongIt ()
 	{
 		GameObject sphere = new GameObject("Sphere") { tag = "Sphere", isPrefab = true };
 		Transform target = new GameObject("Target").transform;
@@ -75,7 +75,7 @@ public class WorldTests : SceneTest
 	}
 
 	[Fact]
-	public void Job17_MoversOrbitSpinAndScroll ()
+	public void MoversOrbitSpinAndScroll ()
 	{
 		RotateAroundScript orbit = Add<RotateAroundScript>("Moon");
 		orbit.transform.position = new Vector3(1, 0, 0);
@@ -127,7 +127,7 @@ public class WorldTests : SceneTest
 	}
 
 	[Fact]
-	public void Job18_LifetimeDestroyerRemovesItsObjectAfterLifeTime ()
+	public void LifetimeDestroyerRemovesItsObjectAfterLifeTime ()
 	{
 		LifetimeDestroyer timed = Add<LifetimeDestroyer>();
 		timed.LifeTime = 0.25f;
@@ -138,7 +138,7 @@ public class WorldTests : SceneTest
 	}
 
 	[Fact]
-	public void Job19_RandomPicksFromArraysSequencesAndFactories ()
+	public void RandomPicksFromArraysSequencesAndFactories ()
 	{
 		int[] numbers = { 4, 5, 6 };
 		Assert.Contains(numbers.Rnd(), numbers);
