@@ -23,11 +23,12 @@ public class DiffAngle : MonoBehaviour
 	{
 		currentAngle = transform.eulerAngles.y;
 		// The shortest turn from the start is compared, so crossing 0/360 counts as a small turn.
-		modDiff = Mathf.Abs (Mathf.DeltaAngle(startAngle, currentAngle));
+		float turn = Mathf.DeltaAngle(startAngle, currentAngle);
+		modDiff = Mathf.Abs (turn);
 
 		if (modDiff >= Angle)
 		{
-			if(Mathf.DeltaAngle(startAngle, currentAngle) < 0)
+			if(turn < 0)
 			{
 				// Clamps to the edge on the side the heading moved to.
 				currentAngle = startAngle - Angle;
